@@ -1,0 +1,8 @@
+/// <summary>
+/// Music tracks that SoundManager.PlayMusic accepts.
+/// </summary>
+public enum SoundTypes
+{
+    MainMenu,
+    InGame
+}
