@@ -1,4 +1,4 @@
-// The start: it plays the Unity engine's part. It builds each scene's objects as the editor would hold
+// Runs the game: it plays the Unity engine's part. It builds each scene's objects as the editor would hold
 // them, runs them through the engine stand-in, and turns typed lines into clicks and passing time.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which is not served here and is not rebuilt: only the members that
-// the game's scripts and the start call, behaving as the scripts' comments rely on.
+// the game's scripts and example/Program.cs call, behaving as the scripts' comments rely on.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
